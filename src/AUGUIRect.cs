@@ -34,16 +34,22 @@ public class AUGUIRect : MonoBehaviour {
 		public Vector2 init_size;
 	}
 
+	// Where this object and the target start; Update measures the target's move from here.
+	void Start()
+	{
+		obj.init_anc = GetComponent<RectTransform> ().anchoredPosition;
+		obj.init_size = GetComponent<RectTransform> ().sizeDelta;
+		if (Left.target != null) {
+			Left.init_anc = Left.target.anchoredPosition;
+		}
+	}
+
 	/// <summary>
 	/// Runs in edit mode as well as Play (ExecuteInEditMode), so the layout follows the target
 	/// while editing in the Inspector.
 	/// </summary>
 	void Update() 
 	{
-		if (Left.target != null) {
-			Left.init_anc = Left.target.anchoredPosition;
-		}
-
 		// Only TargetLeft moves this object. margin_x is how far the target has moved left of
 		// init_anc, and it is added to both x position and width.
 		if (Left.point == RectTargetPoint.TargetLeft) {

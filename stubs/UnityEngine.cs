@@ -46,6 +46,11 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			return components.OfType<T>().ToArray();
+		}
+
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -200,12 +205,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static GameObject pointed;
-		internal static bool down, up, held, escape;
+		internal static bool down, up, held;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && escape; }
+		// No keyboard is attached to this stand-in.
+		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 
 	public static class Time
