@@ -205,11 +205,9 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static GameObject pointed;
-		internal static bool down, up, held;
+		internal static bool down;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		// No keyboard is attached to this stand-in.
 		public static bool GetKeyDown(KeyCode key) { return false; }
 	}

@@ -55,10 +55,11 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Stage09_EachSlotTakesOnlyItsBalls()
+	public void Stage09_EachSlotTakesOnlyItsBallsAndTheWipeBlocksTaps()
 	{
-		Play.Scene("stage09", "wait 1\n" + Back + "tap St09_Tongs\n" + Back + "tap St09_Cloth\n" + Back + "tap St09_BallSet_01\ntap St09_Dirt\nwait 2\ntap St09_Ball\n" + Back);
+		Play.Scene("stage09", "wait 1\n" + Back + "tap St09_Tongs\n" + Back + "tap St09_Cloth\n" + Back + "tap St09_BallSet_01\ntap St09_Dirt\ntap St09_Ball\nwait 2\ntap St09_Ball\n" + Back);
 		Assert.Equal(1, Play.Count("[text] Three holes. Something round would fit."));
+		Assert.Equal(0, Play.Count("[text] Too dirty to pick up. Clean it first."));
 		var items = Play.Get<Manager09>("Manager").item.item_state;
 		Play.Do("tap St09_BallSet_01");
 		Assert.Equal(new[] { "item_tongs_01", "item_ball_01", "item_ball_03" }, items);
