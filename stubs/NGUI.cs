@@ -59,7 +59,8 @@ public abstract class UITweener : MonoBehaviour
 		get
 		{
 			var w = GetComponent<UIWidget>();
-			return w != null ? w.color : GetComponent<SpriteRenderer>() != null ? GetComponent<SpriteRenderer>().color : Color.white;
+			var s = GetComponent<SpriteRenderer>();
+			return w != null ? w.color : s != null ? s.color : Color.white;
 		}
 		set
 		{
