@@ -50,6 +50,7 @@ public static class Commands
 			{
 				case "tap": reached = Engine.Tap(Named(line.Substring(4).Trim())); break;
 				case "drag": reached = Engine.Drag(Named(w[1]), Number(w[2]), Number(w[3])); break;
+				case "hover": reached = Engine.Hover(Named(w[1]), Number(w[2]), Number(w[3])); break;
 				case "drop": reached = Engine.Drop(Named(w[1]), Named(w[2].Trim())); break;
 				case "send": Send(Named(w[1]), w[2].Trim(), w.Length > 3 ? w[3] : null); Engine.Frame(); break;
 				case "wait": Engine.Run(Number(w[1])); break;

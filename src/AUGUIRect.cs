@@ -50,9 +50,9 @@ public class AUGUIRect : MonoBehaviour {
 	/// </summary>
 	void Update() 
 	{
-		// Only TargetLeft moves this object. margin_x is how far the target has moved left of
+		// Only TargetLeft with a target moves this object. margin_x is how far the target has moved left of
 		// init_anc, and it is added to both x position and width.
-		if (Left.point == RectTargetPoint.TargetLeft) {
+		if (Left.point == RectTargetPoint.TargetLeft && Left.target != null) {
 
 			Debug.Log ("a");
 			float margin_x = Left.init_anc.x + -1 * Left.target.anchoredPosition.x;

@@ -71,13 +71,13 @@ public class Gimmic_ToggleObject : MonoBehaviour {
 	}
 
 	public void TenkeyReset() {
-		// Values go back to 0, but Sprite mode leaves the visuals as they were.
+		// Values and visuals go back to the first state.
 		for (int i = 0; i < input_num.Length; i++) {
 			input_num [i] = 0;
 		}
 		for (int i = 0; i < input_objs.Length; i++) {
 			if (mode == Mode.Sprite) {
-				continue;
+				input_objs [i].GetComponent<SpriteController> ().ChangeNum (0);
 			} else if (mode == Mode.Color) {
 				input_objs [i].GetComponent<SpriteRenderer> ().color = change_color [0];
 			} else if (mode == Mode.Position) {

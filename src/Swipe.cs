@@ -8,7 +8,8 @@ public class Swipe : MonoBehaviour {
 	/// Measured in world units, because both points come from ScreenToWorldPoint.
 	/// </summary>
 	float threshold = 2.0f;
-	bool limiter;
+	// True until the first press, so leaving the collider before any press checks nothing.
+	bool limiter = true;
 
 	[SerializeField] UnityEngine.Events.UnityEvent swipe_up;
 	[SerializeField] UnityEngine.Events.UnityEvent swipe_down;

@@ -74,18 +74,18 @@ public class GimmickTests
 	}
 
 	[Theory]
-	[InlineData(Gimmic_ToggleObject.Mode.Sprite, "toggle_0", "toggle_1")]
-	[InlineData(Gimmic_ToggleObject.Mode.Color, "RGBA(1, 1, 1, 1)", "RGBA(1, 1, 1, 1)")]
-	[InlineData(Gimmic_ToggleObject.Mode.Position, "(0, 0, 0)", "(0, 0, 0)")]
-	[InlineData(Gimmic_ToggleObject.Mode.Rotation, "(0, 0, 0)", "(0, 0, 0)")]
-	public void Toggle_WrapsToTheFirstStateAndResets(Gimmic_ToggleObject.Mode mode, string wrapped, string reset)
+	[InlineData(Gimmic_ToggleObject.Mode.Sprite, "toggle_0")]
+	[InlineData(Gimmic_ToggleObject.Mode.Color, "RGBA(1, 1, 1, 1)")]
+	[InlineData(Gimmic_ToggleObject.Mode.Position, "(0, 0, 0)")]
+	[InlineData(Gimmic_ToggleObject.Mode.Rotation, "(0, 0, 0)")]
+	public void Toggle_WrapsToTheFirstStateAndResets(Gimmic_ToggleObject.Mode mode, string first)
 	{
 		var t = "tap Toggle_" + mode + "_01\n";
 		Play.Scene("gimmicks", t + t + t);
-		Assert.Equal(wrapped, Look("Toggle_" + mode + "_01", mode));
+		Assert.Equal(first, Look("Toggle_" + mode + "_01", mode));
 		Play.Do(t + "send Toggle_" + mode + " TenkeyReset");
 		Assert.Equal(new[] { 0, 0, 0 }, Play.Get<Gimmic_ToggleObject>("Toggle_" + mode).input_num);
-		Assert.Equal(reset, Look("Toggle_" + mode + "_01", mode));
+		Assert.Equal(first, Look("Toggle_" + mode + "_01", mode));
 	}
 
 	[Fact]
@@ -115,7 +115,7 @@ public class GimmickTests
 	[Fact]
 	public void Swipe_NeedsALongerAxisPastTheThresholdAndChecksOncePerPress()
 	{
-		Play.Scene("gimmicks", "drag Swipe 150 0\ndrag Swipe 250 250\ndrag Swipe 0 500");
+		Play.Scene("gimmicks", "hover Swipe 400 0\ndrag Swipe 150 0\ndrag Swipe 250 250\ndrag Swipe 0 500");
 		Assert.Equal(new[] { "Swipe up" }, Engine.log);
 	}
 
@@ -171,6 +171,9 @@ public class GimmickTests
 		var follower = (RectTransform)Play.Obj("Follower").transform;
 		Assert.Equal("(100, 0)", follower.anchoredPosition.ToString());
 		Assert.Equal("(200, 100)", follower.sizeDelta.ToString());
+		Play.Get<AUGUIRect>("Follower").Left.target = null;
+		Engine.Frame();
+		Assert.Equal("(100, 0)", follower.anchoredPosition.ToString());
 	}
 
 	[Fact]

@@ -94,7 +94,7 @@ namespace AdData
                 {
                     request.redirectLimit = 10;
                     request.SetRequestHeader("Content-Type", "application/json");
-                    request.SetRequestHeader("Accepted", "application/json");
+                    request.SetRequestHeader("Accept", "application/json");
 
                     // Waits here until the response or an error arrives.
                     yield return request.Send();

@@ -38,9 +38,12 @@ namespace AdData
             {
                 get
                 {
-                    // Only the Android value is read here. The ios value is stored but not used by
-                    // this getter.
+                    // The iOS build reads the ios value, every other build the Android one.
+#if UNITY_IOS
+                    string buff = ios;
+#else
                     string buff = and;
+#endif
                     bool isAvailability = false;
                     for(int i = 0; i < asprules.Count; i++)
                     {

@@ -70,14 +70,18 @@ namespace AdData
         }
 
         /// <summary>
-        /// The indexer and Count read only the Android list, so the ios list is not reachable
-        /// through them. An index outside 0 to Count-1 throws.
+        /// The indexer and Count read the ios list in the iOS build, the Android list in every
+        /// other. An index outside 0 to Count-1 throws.
         /// </summary>
         public TestDeviceData this[int index]
         {
             get
             {
+#if UNITY_IOS
+                return ios[index];
+#else
                 return and[index];
+#endif
             }
         }
 
@@ -85,7 +89,11 @@ namespace AdData
         {
             get
             {
+#if UNITY_IOS
+                return ios.Count;
+#else
                 return and.Count;
+#endif
             }
         }
     }

@@ -26,9 +26,12 @@ namespace AdData
             {
                 get
                 {
-                    // Only the Android value is read. The ios value is stored but not used by this
-                    // getter.
+                    // The iOS build reads the ios value, every other build the Android one.
+#if UNITY_IOS
+                    string buff = ios;
+#else
                     string buff = and;
+#endif
 
                     // Anchored pattern: the whole ID must be digits, so a value with spaces or
                     // letters gives an empty ID and the spot is treated as unavailable.
