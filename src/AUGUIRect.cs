@@ -50,8 +50,8 @@ public class AUGUIRect : MonoBehaviour {
 	/// </summary>
 	void Update() 
 	{
-		// Only TargetLeft with a target moves this object. margin_x is how far the target has moved left of
-		// init_anc, and it is added to both x position and width.
+		// Only TargetLeft with a target moves this object. margin_x is how far the target has moved
+		// left of init_anc, and it is added to both x position and width.
 		if (Left.point == RectTargetPoint.TargetLeft && Left.target != null) {
 
 			Debug.Log ("a");
