@@ -25,8 +25,8 @@ public class ToggleRotation_Anime : MonoBehaviour {
 	IEnumerator Rotate_Animation() {
 		TweenRotation _tween = target_object.GetComponent<TweenRotation> ();
 		Collider _collider = target_object.GetComponent<Collider>();
-		_tween.from = change_rotation [(int)pre_roll_state];
-		_tween.to = change_rotation [(int)roll_state];
+		_tween.from = change_rotation [pre_roll_state];
+		_tween.to = change_rotation [roll_state];
 		_tween.ResetToBeginning ();
 		// The collider stays off for the tween's duration, so taps cannot start another rotation
 		// mid-turn.
