@@ -55,7 +55,7 @@ public class AUGUIRect : MonoBehaviour {
 		if (Left.point == RectTargetPoint.TargetLeft && Left.target != null) {
 
 			Debug.Log ("a");
-			float margin_x = Left.init_anc.x + -1 * Left.target.anchoredPosition.x;
+			float margin_x = Left.init_anc.x - Left.target.anchoredPosition.x;
 			GetComponent<RectTransform> ().anchoredPosition = new Vector2 (obj.init_anc.x + margin_x, obj.init_anc.y);
 			GetComponent<RectTransform> ().sizeDelta = new Vector2 (obj.init_size.x + margin_x, obj.init_size.y);
 		} else if (Left.point == RectTargetPoint.TargetRight) {
