@@ -66,7 +66,6 @@ public class Gimmic_Tenkey : MonoBehaviour {
 		}
 		// Shows one sprite per entered digit; display_num needs at least input_max entries.
 		for (int i = 0; i < input_cnt; i++) {
-			int num = int.Parse (input_text.Substring (i, 1));
 			display_num [i].GetComponent<SpriteRenderer> ().enabled = true;
 		}
 	}

@@ -59,12 +59,8 @@ public class Manager08 : GameManager
     // 3Dギミック　今回はToggle
     protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
-        string obj3d_name_only = string.Empty, obj2d_name_only = string.Empty;
-
         if (obj3d != null)
         {
-            obj3d_name_only = obj3d.name;
-
             switch (obj3d.name)
             {
                 case "St08_RollingPin":
@@ -134,7 +130,6 @@ public class Manager08 : GameManager
         // 2Dギミック
         if (obj2d != null)
         {
-            obj2d_name_only = obj2d.name;
         }               
 
         // スタートで設定してなかったらスーパークラスのギミックを有効にする

@@ -58,12 +58,8 @@ public class Manager09 : GameManager
     // 3Dギミック　今回はToggle
     protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
-        string obj3d_name_only = string.Empty, obj2d_name_only = string.Empty;
-
         if (obj3d != null)
         {
-            obj3d_name_only = obj3d.name;
-
             switch (obj3d.name)
             {
                 case "St09_Tongs":
@@ -117,7 +113,6 @@ public class Manager09 : GameManager
         // 2Dギミック
         if (obj2d != null)
         {
-            obj2d_name_only = obj2d.name;
         }
 
         // スタートで設定してなかったらスーパークラスのギミックを有効にする

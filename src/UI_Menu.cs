@@ -9,8 +9,6 @@ public class UI_Menu : MonoBehaviour
 
     public void Init()
     {
-        // Computed but not used below; only the low digit is displayed.
-        int high_dig = (GameEngine.stage_num / 10) % 10;
         int low_dig = GameEngine.stage_num % 10;
 
         // Stage 10 has its own sprite, since the low digit alone would show 0.
