@@ -56,17 +56,13 @@ public class Gimmic_ToggleObject : MonoBehaviour {
 
 	void ToggleElement(int num) {
 		if (mode == Mode.Sprite) {
-			SpriteController _sprt = input_objs [num].GetComponent<SpriteController> ();
-			_sprt.ChangeNum (input_num [num]);
+			input_objs [num].GetComponent<SpriteController> ().ChangeNum (input_num [num]);
 		} else if (mode == Mode.Color) {
-			SpriteRenderer _sprr = input_objs [num].GetComponent<SpriteRenderer> ();
-			_sprr.color = change_color[input_num[num]];
+			input_objs [num].GetComponent<SpriteRenderer> ().color = change_color[input_num[num]];
 		} else if (mode == Mode.Position) {
-			Transform _tran = input_objs [num].transform;
-			_tran.localPosition = change_transform[input_num[num]];
+			input_objs [num].transform.localPosition = change_transform[input_num[num]];
 		} else if (mode == Mode.Rotation) {
-			Transform _tran = input_objs [num].transform;
-			_tran.localEulerAngles = change_transform[input_num[num]];
+			input_objs [num].transform.localEulerAngles = change_transform[input_num[num]];
 		}
 	}
 
