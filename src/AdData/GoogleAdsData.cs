@@ -11,7 +11,7 @@ namespace AdData
     [CreateAssetMenuAttribute(menuName = "ScriptableObject/AssetCreate/GoogleAdsData", fileName = "GoogleAdsDataTable", order = 110)]
     public class GoogleAdsData : ScriptableObject, IAdData
     {
-        #region -------------AdDataStaticVeriable-------------
+        #region -------------AdDataStaticVariable-------------
         /// <summary>
         /// Accepted unit ID formats. An ID is kept if any one of these patterns matches it.
         /// </summary>
