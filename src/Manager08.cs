@@ -127,11 +127,6 @@ public class Manager08 : GameManager
             }
         }
 
-        // 2Dギミック
-        if (obj2d != null)
-        {
-        }               
-
         // スタートで設定してなかったらスーパークラスのギミックを有効にする
         if (!comm_gimmic)
         {

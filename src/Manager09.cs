@@ -110,11 +110,6 @@ public class Manager09 : GameManager
             }
         }
 
-        // 2Dギミック
-        if (obj2d != null)
-        {
-        }
-
         // スタートで設定してなかったらスーパークラスのギミックを有効にする
         if (!comm_gimmic)
         {
